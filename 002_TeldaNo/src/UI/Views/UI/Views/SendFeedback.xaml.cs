@@ -1,0 +1,136 @@
+using TeldaNo.Classes;
+using System;
+using System.Linq;
+using Rg.Plugins.Popup.Services;
+using Rg.Plugins.Popup.Animations;
+using System.Net;
+using RestSharp;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xamarin.Forms;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms.Xaml;
+using TeldaNo.UI.Controls;
+
+namespace TeldaNo.UI.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class SendFeedback : Rg.Plugins.Popup.Pages.PopupPage
+	{
+
+		public bool Value;
+		public string IpAdress;
+		
+		public SendFeedback()
+		{
+			InitializeComponent();
+		}
+		public void GetLocalIPAddress()
+		{
+			var host = Dns.GetHostEntry(Dns.GetHostName());
+			var ipAdd = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault();
+			if (ipAdd != null)
+			{
+				IpAdress = ipAdd.ToString();
+			}
+		}
+		public async Task<ApiProperty> load()
+		{
+			if (!string.IsNullOrEmpty(FeedBack.Text))
+			{
+				var apiProperty = new ApiProperty();
+				var message = FeedBack.Text;
+				var appName = "TeldaNo";
+				return await Sendfeedback(message, appName, IpAdress);
+			}
+			return null;
+		}
+		public class ApiProperty
+		{
+			public bool Posted { get; set; }
+			public string Error { get; set; }
+		}
+		async void Submit_Clicked(object sender, EventArgs e)
+		{
+			if (!string.IsNullOrEmpty(FeedBack.Text))
+			{
+				var current = Xamarin.Essentials.Connectivity.NetworkAccess;
+				var profiles = Xamarin.Essentials.Connectivity.ConnectionProfiles;
+				if (current == NetworkAccess.Internet || profiles.Contains(ConnectionProfile.WiFi))
+				{
+					feedback.IsVisible = false;
+					await PopupNavigation.Instance.PushAsync(new LoadScreen(), true);
+
+					ApiProperty apiProperty = new ApiProperty();
+					GetLocalIPAddress();
+					apiProperty = await load();
+					if (apiProperty != null)
+					{
+						if (apiProperty.Posted == true && string.IsNullOrEmpty(apiProperty.Error))
+						{
+							await PopupNavigation.Instance.PopAsync(true);
+							await PopupNavigation.Instance.PushAsync(new AlertPopUp("Success", "Thanks for your Suggestion"), true);
+						}
+						else if (apiProperty.Posted != true && !string.IsNullOrEmpty(apiProperty.Error))
+						{
+							await PopupNavigation.Instance.PopAsync(true);
+							await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", apiProperty.Error), true);
+						}
+						else
+						{
+							await PopupNavigation.Instance.PopAsync(true);
+							await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Something went wrong, please try again after sometime"), true);
+						}
+					}
+					else
+					{
+						await PopupNavigation.Instance.PopAsync(true);
+						await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Something went wrong, please try again after sometime"), true);
+					}
+				}
+				else
+				{
+					await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "There is no network connection."), true);
+					return;
+				}
+			}
+			else
+			{
+				await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "Please enter the feedback first"), true);
+			}
+		}
+		public async Task<ApiProperty> Sendfeedback(string message, string appname, string IpAdress)
+		{
+			var client = new RestClient("https://feedback.example/api/feedback");
+			var request = new RestRequest();
+			request.Method = Method.POST;
+			ServicePointManager.MaxServicePointIdleTime = 1000;
+			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+			request.AddParameter("secret", "YOUR_FEEDBACK_SECRET");
+			request.AddParameter("message", message);
+			request.AddParameter("appname", appname);
+			request.AddParameter("ip", IpAdress);
+			IRestResponse response = await client.ExecuteTaskAsync(request);
+			if (!string.IsNullOrEmpty(response.ErrorMessage))
+			{
+				return new ApiProperty
+				{
+					Posted = false,
+					Error = response.ErrorMessage
+				};
+			}
+			var jsonList = (JObject)JsonConvert.DeserializeObject(response.Content);
+			Value = (bool)jsonList["result"];
+			return new ApiProperty
+			{
+				Posted = Value,
+				Error = null
+			};
+		}
+		void Close_Clicked(object sender, EventArgs e)
+		{
+			PopupNavigation.Instance.PopAsync(true);
+		}
+	}
+}
