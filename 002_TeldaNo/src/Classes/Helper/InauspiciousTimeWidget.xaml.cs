@@ -1,8 +1,7 @@
-using TeldaNo.Classes.Globals;
+using static TeldaNo.Classes.Globals;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TeldaNo.UI.Popup;
 using Rg.Plugins.Popup.Services;
 using System.Collections.ObjectModel;
 using TeldaNo.Classes;

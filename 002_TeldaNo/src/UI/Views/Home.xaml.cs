@@ -273,6 +273,7 @@ namespace TeldaNo.UI.Views
                     }
                 }
             }
+            listView.ItemTemplate = CreateFestivalTemplate();
             listView.ItemsSource = FestivalsModel;
             listView.HeightRequest = (35 * FestivalsModel.Count) + (10 * FestivalsModel.Count);
         }

@@ -147,7 +147,7 @@ namespace TeldaNo.Classes
             }
         }
 
-        public static string HindiDays(string dayInEnglish)
+        public static string HindiDays(this string dayInEnglish)
         {
             switch (dayInEnglish)
             {
@@ -176,7 +176,7 @@ namespace TeldaNo.Classes
             }
         }
 
-        public static string HindiYears(string yearInEnglish)
+        public static string HindiYears(this string yearInEnglish)
         {
             switch (yearInEnglish)
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using TeldaNo.Classes;
-using TeldaNo.Classes.Globals;
+using static TeldaNo.Classes.Globals;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TeldaNo.Classes;
-using TeldaNo.Classes.Globals;
+using static TeldaNo.Classes.Globals;
 using Xamarin.Forms;
 
 namespace TeldaNo.UI.Views

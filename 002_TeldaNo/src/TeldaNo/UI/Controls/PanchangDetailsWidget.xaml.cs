@@ -1,5 +1,5 @@
 using TeldaNo.Classes;
-using TeldaNo.Classes.Globals;
+using static TeldaNo.Classes.Globals;
 using System;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

@@ -1,6 +1,10 @@
+using System;
+using System.Linq;
+using TeldaNo.Classes;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,11 +14,41 @@ namespace TeldaNo.UI.Controls {
 		static readonly Color HeaderColor = Color.FromHex ("#472D12");
 		static readonly Color FrameColor = Color.FromHex ("#FFD8A1");
 
+		Label DateLbl, MaahLbl, PakshaLbl, RituLbl, AyanLbl, TithiLbl, NakshtraLbl, YogaLbl, SurodayaLbl, SuryastLbl,
+			ChandraodayaLbl, ChandraastLbl, SuryarashiLbl, ChandrarashiLbl, DinamanaLbl, RatrimanaLbl, SamvataLbl;
+
 		public PanchangBoxPopUp ()
 		{
 			InitializeComponent ();
 
 			CloseWhenBackgroundIsClicked = false;    
+		}
+
+		public PanchangBoxPopUp (string date) : this ()
+		{
+			var item = Globals.GetReligiousDateDetails.Where (x => x.DateInPattern == date).FirstOrDefault ();
+			DateLbl.Text = item.FullDate.Trim () + ", " + item.Var;
+			MaahLbl.Text = item.Maah.Trim ();
+			PakshaLbl.Text = item.Paksha.Trim ();
+			RituLbl.Text = item.Ritu.Trim ();
+			AyanLbl.Text = item.Ayan.Trim ();
+			TithiLbl.Text = item.Tithi.Trim ();
+			NakshtraLbl.Text = item.Nakshatra.Trim ();
+			YogaLbl.Text = item.Yoga.Trim ();
+			SurodayaLbl.Text = item.Suryodaya.Trim ();
+			SuryastLbl.Text = item.Suryast.Trim ();
+			ChandraodayaLbl.Text = item.Chandrodaya.Trim ();
+			ChandraastLbl.Text = item.Chandrast.Trim ();
+			SuryarashiLbl.Text = item.SunSign.Trim ();
+			ChandrarashiLbl.Text = item.MoonSign.Trim ();
+			DinamanaLbl.Text = item.Dinamana.Trim ();
+			RatrimanaLbl.Text = item.Ratrimana.Trim ();
+			SamvataLbl.Text = item.Samvata.Trim ();
+		}
+
+		async void Close_Clicked (object sender, EventArgs e)
+		{
+			await PopupNavigation.Instance.PopAsync (true);
 		}
 
 		void InitializeComponent ()

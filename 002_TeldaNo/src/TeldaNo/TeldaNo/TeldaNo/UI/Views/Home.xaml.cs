@@ -1,5 +1,4 @@
 using TeldaNo.Classes;
-using TeldaNo.UI.Views.DetialView;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -19,11 +18,6 @@ namespace TeldaNo.UI.Views
         public delegate void AppointmentDblClickedEventHandler(int Appointment_Id);
         public delegate void DisplayMonthChangedEventHandler(MonthChangedEventArgs e);
         DateTime pickedDate = DateTime.Now;
-        public Home()
-        {
-            InitializeComponent();
-        }
-
         DataTemplate CreateFestivalTemplate()
         {
             return new DataTemplate(() =>
@@ -109,12 +103,6 @@ namespace TeldaNo.UI.Views
                 cell.SetValue(CustomViewCell.SelectedItemBackgroundColorProperty, Color.FromHex("#FFCD87"));
                 return cell;
             });
-        }
-
-        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
-        {
-            View tm = (View)sender;
-            Navigation.PushAsync(new DetailView(tm.ClassId));
         }
     }
 

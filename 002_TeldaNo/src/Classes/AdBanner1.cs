@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace TeldaNo.Classes
+{
+    /// <summary>The place where the ad banner shows.</summary>
+    public class AdBanner1 : View
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace TeldaNo.Classes
+{
+    public class ExtendedEditorControl : Editor
+    {
+    }
+}

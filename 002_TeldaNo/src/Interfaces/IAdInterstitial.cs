@@ -1,0 +1,7 @@
+namespace TeldaNo.Interfaces
+{
+    public interface IAdInterstitial
+    {
+        void ShowAd();
+    }
+}

@@ -1,0 +1,6 @@
+namespace TeldaNo.Interfaces
+{
+    public interface INumberPickerDialog
+    {
+    }
+}

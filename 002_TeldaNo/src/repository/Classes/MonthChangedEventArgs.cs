@@ -1,0 +1,11 @@
+using System;
+
+namespace TeldaNo.Classes
+{
+    public class MonthChangedEventArgs : EventArgs
+    {
+        public DateTime OldDisplayStartDate { get; set; }
+
+        public DateTime NewDisplayStartDate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TeldaNo.Classes
+{
+    public class VersionInfo
+    {
+        public double Version { get; set; }
+    }
+}
