@@ -116,10 +116,14 @@ namespace AndroidDevice
             var grid = element as Grid;
             foreach (var group in groups)
             {
-                var cells = group.OrderBy(c => grid != null ? Grid.GetColumn(c) : 0).Select(c => (Column: grid != null ? Grid.GetColumn(c) : -1, Lines: Lines(c))).Where(c => c.Lines.Count > 0).ToList();
+                var cells = group.OrderBy(c => grid != null ? Grid.GetColumn(c) : 0).Select(c => (Column: grid != null ? Grid.GetColumn(c) : -1, Lines: Lines(c), Element: c)).Where(c => c.Lines.Count > 0).ToList();
                 var words = cells.Select(c => c.Lines[0]).ToList();
                 if (grid != null && grid.ColumnDefinitions.Count > 1)
                 {
+                    // A touchable whose colour stands out from the rest of its row (today, the chosen day) is marked "*".
+                    var colours = cells.Select(c => TouchableColour(c.Element)).ToList();
+                    var usual = colours.Where(c => c != null).GroupBy(c => c).OrderByDescending(g => g.Count()).Select(g => g.Key).FirstOrDefault();
+                    cells = cells.Select((c, i) => colours[i] != null && !colours[i].Equals(usual) ? (c.Column, new List<string> { c.Lines[0] + "*" }.Concat(c.Lines.Skip(1)).ToList(), c.Element) : c).ToList();
                     // One word a column, "·" for an empty star column, so that a row reads like the row above it.
                     words = Enumerable.Range(0, grid.ColumnDefinitions.Count)
                         .SelectMany(col => cells.Any(c => c.Column == col) ? cells.Where(c => c.Column == col).Select(c => c.Lines[0])
@@ -143,6 +147,16 @@ namespace AndroidDevice
                 return new[] { (number + " " + own).TrimEnd() }.Concat(inner.Select(l => "    " + l)).ToList();
             }
             return new List<string> { number + " " + string.Join(" | ", words) };
+        }
+
+        static Color? TouchableColour(Element element)
+        {
+            var touchable = element as VisualElement;
+            if (touchable != null && touchable.IsVisible && TouchOf(touchable) != null)
+            {
+                return touchable.BackgroundColor;
+            }
+            return element.LogicalChildren.Where(c => c != null).Select(TouchableColour).FirstOrDefault(c => c != null);
         }
 
         static Action TouchOf(VisualElement element)
