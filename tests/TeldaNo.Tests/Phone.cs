@@ -144,6 +144,17 @@ namespace TeldaNo.Tests
             picker.Unfocus();
         }
 
+        /// <summary>Waits, at most 20 seconds, for what a web call or another thread brings.</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(20);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < until, "timed out");
+                Thread.Sleep(50);
+            }
+        }
+
         public static void Menu(int id)
         {
             var drawer = Visible(Main.Master).OfType<ListView>().First();

@@ -24,6 +24,8 @@ namespace TeldaNo.Classes
         public static string DbName = "Panchang_Hi1.sqlite";
         public static string PersonalPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
         public static string DbAndroidPath = System.IO.Path.Combine(PersonalPath, DbName);
+        public static string FeedbackUrl = Environment.GetEnvironmentVariable("FEEDBACK_URL") ?? "https://feedback.example/api/feedback";
+        public static string StoreUrl = Environment.GetEnvironmentVariable("STORE_URL") ?? "https://play.google.com/store/apps/details";
         public static CachedImage MonthButtonImage;
         public static Festivals Festivals;
 
@@ -646,7 +648,7 @@ namespace TeldaNo.Classes
             if (Connectivity.NetworkAccess == NetworkAccess.Internet || Connectivity.ConnectionProfiles.Contains(ConnectionProfile.WiFi))
             {
                 var appId = AppInfo.PackageName;
-                var urlOfAppOnStore = new Uri("https://play.google.com/store/apps/details?id=" + appId + "&hl=en");
+                var urlOfAppOnStore = new Uri(StoreUrl + "?id=" + appId + "&hl=en");
                 using (HttpClient client = new HttpClient())
                 {
                     using (var request = new HttpRequestMessage(HttpMethod.Get, urlOfAppOnStore))

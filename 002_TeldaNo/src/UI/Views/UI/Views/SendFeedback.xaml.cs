@@ -102,7 +102,7 @@ namespace TeldaNo.UI.Views
 		}
 		public async Task<ApiProperty> Sendfeedback(string message, string appname, string IpAdress)
 		{
-			var client = new RestClient("https://feedback.example/api/feedback");
+			var client = new RestClient(Globals.FeedbackUrl);
 			var request = new RestRequest();
 			request.Method = Method.POST;
 			ServicePointManager.MaxServicePointIdleTime = 1000;
