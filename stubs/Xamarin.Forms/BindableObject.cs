@@ -132,6 +132,16 @@ namespace Xamarin.Forms
 
         public virtual IEnumerable<Element> LogicalChildren => Enumerable.Empty<Element>();
 
+        /// <summary>Makes this element the parent of a child that a property sets.</summary>
+        protected T Adopt<T>(T child) where T : Element
+        {
+            if (child != null)
+            {
+                child.Parent = this;
+            }
+            return child;
+        }
+
         internal override object InheritedBindingContext => parent?.BindingContext;
 
         protected override void OnBindingContextChanged()

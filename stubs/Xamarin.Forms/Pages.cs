@@ -95,14 +95,7 @@ namespace Xamarin.Forms
         public View Content
         {
             get { return content; }
-            set
-            {
-                content = value;
-                if (value != null)
-                {
-                    value.Parent = this;
-                }
-            }
+            set { content = Adopt(value); }
         }
 
         public override IEnumerable<Element> LogicalChildren => new Element[] { content };
@@ -162,21 +155,13 @@ namespace Xamarin.Forms
         public Page Master
         {
             get { return master; }
-            set
-            {
-                master = value;
-                value.Parent = this;
-            }
+            set { master = Adopt(value); }
         }
 
         public Page Detail
         {
             get { return detail; }
-            set
-            {
-                detail = value;
-                value.Parent = this;
-            }
+            set { detail = Adopt(value); }
         }
 
         public bool IsPresented { get; set; }
@@ -211,11 +196,7 @@ namespace Xamarin.Forms
         public Page MainPage
         {
             get { return mainPage; }
-            set
-            {
-                mainPage = value;
-                value.Parent = this;
-            }
+            set { mainPage = Adopt(value); }
         }
 
         public override IEnumerable<Element> LogicalChildren => new Element[] { mainPage };

@@ -131,14 +131,7 @@ namespace Xamarin.Forms
         public View Content
         {
             get { return content; }
-            set
-            {
-                content = value;
-                if (value != null)
-                {
-                    value.Parent = this;
-                }
-            }
+            set { content = Adopt(value); }
         }
 
         public Thickness Padding { get; set; }
@@ -265,14 +258,7 @@ namespace Xamarin.Forms
         public View View
         {
             get { return view; }
-            set
-            {
-                view = value;
-                if (value != null)
-                {
-                    value.Parent = this;
-                }
-            }
+            set { view = Adopt(value); }
         }
 
         public override IEnumerable<Element> LogicalChildren => new Element[] { view };
