@@ -34,18 +34,12 @@ namespace Xamarin.Essentials
 
     public enum NetworkAccess
     {
-        Unknown,
         None,
-        Local,
-        ConstrainedInternet,
         Internet
     }
 
     public enum ConnectionProfile
     {
-        Unknown,
-        Bluetooth,
-        Cellular,
         Ethernet,
         WiFi
     }
@@ -63,7 +57,6 @@ namespace Xamarin.Essentials
 
     public enum BrowserLaunchMode
     {
-        SystemPreferred,
         External
     }
 

@@ -24,11 +24,9 @@ namespace Xamarin.Forms
         public static readonly Color Default = new Color(-1, -1, -1, -1);
         public static readonly Color Transparent = new Color(1, 1, 1, 0);
         public static readonly Color White = FromHex("#FFFFFF");
-        public static readonly Color Black = FromHex("#000000");
         public static readonly Color Brown = FromHex("#A52A2A");
         public static readonly Color Red = FromHex("#FF0000");
         public static readonly Color Gray = FromHex("#808080");
-        public static readonly Color Teal = FromHex("#008080");
 
         public static Color FromHex(string hex)
         {
@@ -64,11 +62,6 @@ namespace Xamarin.Forms
         public double Top { get; }
         public double Right { get; }
         public double Bottom { get; }
-
-        public static implicit operator Thickness(double uniformSize)
-        {
-            return new Thickness(uniformSize);
-        }
     }
 
     public enum LayoutAlignment
@@ -124,11 +117,6 @@ namespace Xamarin.Forms
 
         public static readonly GridLength Auto = new GridLength(1, GridUnitType.Auto);
         public static readonly GridLength Star = new GridLength(1, GridUnitType.Star);
-
-        public static implicit operator GridLength(double absoluteValue)
-        {
-            return new GridLength(absoluteValue);
-        }
     }
 
     public class RowDefinition
@@ -247,7 +235,6 @@ namespace Xamarin.Forms
 
     public class Easing
     {
-        public static readonly Easing Linear = new Easing();
         public static readonly Easing SinIn = new Easing();
         public static readonly Easing SinOut = new Easing();
     }

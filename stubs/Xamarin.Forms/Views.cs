@@ -16,7 +16,6 @@ namespace Xamarin.Forms
         public double HeightRequest { get; set; } = -1;
         public double WidthRequest { get; set; } = -1;
         public double Opacity { get; set; } = 1;
-        public double Scale { get; set; } = 1;
         public Style Style { get; set; }
         public IList<string> StyleClass { get; set; }
         public bool IsFocused { get; private set; }
@@ -27,13 +26,11 @@ namespace Xamarin.Forms
             set { resources = value; }
         }
 
-        public event EventHandler<FocusEventArgs> Focused;
         public event EventHandler<FocusEventArgs> Unfocused;
 
         public bool Focus()
         {
             IsFocused = true;
-            Focused?.Invoke(this, new FocusEventArgs(this, true));
             return true;
         }
 
@@ -143,7 +140,6 @@ namespace Xamarin.Forms
     {
         public float CornerRadius { get; set; } = -1;
         public Color BorderColor { get; set; } = Color.Default;
-        public bool HasShadow { get; set; } = true;
     }
 
     public class ScrollView : ContentView
