@@ -42,9 +42,9 @@ namespace TeldaNo.Tests
         }
 
         /// <summary>Sends the message from the drawer's feedback popup; the alert that answers, as its title and message.</summary>
-        static string SendFeedback(Server server, string message)
+        static string SendFeedback(Server server, string message, string path = "/api/feedback")
         {
-            Globals.FeedbackUrl = server.Address + "/api/feedback";
+            Globals.FeedbackUrl = server.Address + path;
             Phone.Start();
             Phone.Menu(10);
             var page = Assert.IsType<SendFeedback>(Phone.Popup);
@@ -75,6 +75,7 @@ namespace TeldaNo.Tests
             var server = new Server("FeedbackServer", secret: "another secret");
             Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback(server, "सुझाव"));
             Assert.False(File.Exists(server.Store));
+            Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback(server, "सुझाव", "/api/missing"));
             server.Dispose();
 
             Assert.StartsWith("Error: ", SendFeedback(server, "सुझाव"));
@@ -140,14 +141,17 @@ namespace TeldaNo.Tests
         }
 
         [Fact]
-        public void TheSameVersionInTheStoreOffersNoUpdate()
+        public void TheSameVersionOrAnUnreachableStoreOffersNoUpdate()
         {
-            using (var store = new Server("PlayStore", "1.0"))
-            {
-                StartNextDay(store);
-                Thread.Sleep(1500);
-                Assert.Null(Phone.Popup);
-            }
+            var store = new Server("PlayStore", "1.0");
+            StartNextDay(store);
+            Thread.Sleep(1500);
+            Assert.Null(Phone.Popup);
+            store.Dispose();
+
+            StartNextDay(store);
+            Thread.Sleep(1500);
+            Assert.Null(Phone.Popup);
         }
     }
 }

@@ -656,9 +656,9 @@ namespace TeldaNo.Classes
                         request.Headers.TryAddWithoutValidation("Accept", "text/html");
                         request.Headers.TryAddWithoutValidation("User-Agent", "Mozilla/5.0 (Windows NT 6.2; WOW64; rv:19.0) Gecko/20100101 Firefox/19.0");
                         request.Headers.TryAddWithoutValidation("Accept-Charset", "ISO-8859-1");
-                        using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
+                        try
                         {
-                            try
+                            using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
                             {
                                 response.EnsureSuccessStatusCode();
                                 string html = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
@@ -674,10 +674,10 @@ namespace TeldaNo.Classes
                                     }
                                 }
                             }
-                            catch
-                            {
-                                return;
-                            }
+                        }
+                        catch
+                        {
+                            return;
                         }
                     }
                 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Animations;
 using System.Net;
+using System.Net.Sockets;
 using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -28,11 +29,18 @@ namespace TeldaNo.UI.Views
 		}
 		public void GetLocalIPAddress()
 		{
-			var host = Dns.GetHostEntry(Dns.GetHostName());
-			var ipAdd = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault();
-			if (ipAdd != null)
+			try
 			{
-				IpAdress = ipAdd.ToString();
+				var host = Dns.GetHostEntry(Dns.GetHostName());
+				var ipAdd = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault();
+				if (ipAdd != null)
+				{
+					IpAdress = ipAdd.ToString();
+				}
+			}
+			catch (SocketException)
+			{
+				// The device's name has no address on this network: the feedback goes without it.
 			}
 		}
 		public async Task<ApiProperty> load()
@@ -120,8 +128,20 @@ namespace TeldaNo.UI.Views
 					Error = response.ErrorMessage
 				};
 			}
-			var jsonList = (JObject)JsonConvert.DeserializeObject(response.Content);
-			Value = (bool)jsonList["result"];
+			try
+			{
+				var jsonList = (JObject)JsonConvert.DeserializeObject(response.Content);
+				Value = (bool)jsonList["result"];
+			}
+			catch (Exception)
+			{
+				// An error page or an answer without its result: not posted.
+				return new ApiProperty
+				{
+					Posted = false,
+					Error = null
+				};
+			}
 			return new ApiProperty
 			{
 				Posted = Value,
