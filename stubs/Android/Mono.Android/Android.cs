@@ -10,6 +10,20 @@ namespace Android.OS
     public class Bundle
     {
     }
+
+    public enum BuildVersionCodes
+    {
+        O = 26
+    }
+
+    public static class Build
+    {
+        public static class VERSION
+        {
+            /// <summary>The stand-in phone runs Android 8.0, which shows a notification only in a channel that the app created.</summary>
+            public static BuildVersionCodes SdkInt { get; } = BuildVersionCodes.O;
+        }
+    }
 }
 
 namespace Android.Runtime
@@ -115,6 +129,7 @@ namespace Android.App
     {
         public string Title { get; private set; }
         public string Text { get; private set; }
+        public string ChannelId { get; private set; }
 
         public class Builder
         {
@@ -122,6 +137,11 @@ namespace Android.App
 
             public Builder(Context context)
             {
+            }
+
+            public Builder(Context context, string channelId)
+            {
+                notification.ChannelId = channelId;
             }
 
             public Builder SetContentTitle(string title)
@@ -148,14 +168,41 @@ namespace Android.App
         }
     }
 
+    public enum NotificationImportance
+    {
+        Default = 3
+    }
+
+    public class NotificationChannel
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance)
+        {
+            Id = id;
+        }
+
+        public string Id { get; }
+    }
+
     /// <summary>The status bar: every posted notification is kept in Posted and announced by NotificationPosted.</summary>
     public class NotificationManager
     {
+        static readonly HashSet<string> channels = new HashSet<string>();
+
         public static List<Notification> Posted { get; } = new List<Notification>();
         public static event Action<Notification> NotificationPosted;
 
+        public void CreateNotificationChannel(NotificationChannel channel)
+        {
+            channels.Add(channel.Id);
+        }
+
+        /// <summary>From Android 8.0 the system drops, with only a line in its log, a notification outside the app's channels.</summary>
         public void Notify(int id, Notification notification)
         {
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !channels.Contains(notification.ChannelId ?? ""))
+            {
+                return;
+            }
             Posted.Add(notification);
             NotificationPosted?.Invoke(notification);
         }

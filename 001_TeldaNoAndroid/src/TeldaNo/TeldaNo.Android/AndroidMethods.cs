@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using Android.App;
 using Android.Content;
+using Android.OS;
 using Android.Widget;
 using TeldaNo.Classes;
 using TeldaNo.Interfaces;
@@ -14,6 +15,7 @@ namespace TeldaNo.Droid
     public class AndroidMethods : IAndroidMethods
     {
         const int NotificationId = 1000;
+        const string ChannelId = "panchang";
 
         /// <summary>Posts today's पंचांग (date, tithi, festivals), when today has a row.</summary>
         public void Notification()
@@ -30,12 +32,19 @@ namespace TeldaNo.Droid
                 text += ", " + day.FestivalName.Trim();
             }
             var context = Android.App.Application.Context;
-            var notification = new Android.App.Notification.Builder(context)
+            var manager = (NotificationManager)context.GetSystemService(Context.NotificationService);
+            var builder = new Android.App.Notification.Builder(context);
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
+            {
+                // From Android 8.0 the system drops a notification that is not in a channel of the app.
+                manager.CreateNotificationChannel(new NotificationChannel(ChannelId, "आज का पंचांग", NotificationImportance.Default));
+                builder = new Android.App.Notification.Builder(context, ChannelId);
+            }
+            var notification = builder
                 .SetContentTitle(day.FullDate.Trim())
                 .SetContentText(text)
                 .SetSmallIcon(Resource.Mipmap.icon)
                 .Build();
-            var manager = (NotificationManager)context.GetSystemService(Context.NotificationService);
             manager.Notify(NotificationId, notification);
         }
 
