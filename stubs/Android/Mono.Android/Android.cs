@@ -199,7 +199,7 @@ namespace Android.App
         /// <summary>From Android 8.0 the system drops, with only a line in its log, a notification outside the app's channels.</summary>
         public void Notify(int id, Notification notification)
         {
-            if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !channels.Contains(notification.ChannelId ?? ""))
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O && !channels.Contains(notification.ChannelId))
             {
                 return;
             }
