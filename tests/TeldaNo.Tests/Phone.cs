@@ -23,8 +23,8 @@ namespace TeldaNo.Tests
             }
             Globals.ClickCount = 0;
             Globals.PreviousNo = 0;
-            Globals.DayBoxFrameColor = null;
-            Globals.DayBoxLabelColor = null;
+            Globals.SelectedDayBoxFrame = null;
+            Globals.SelectedDayBoxLabel = null;
             Globals.MonthButtonImage = null;
             Toast.Shown.Clear();
             NotificationManager.Posted.Clear();
@@ -64,7 +64,7 @@ namespace TeldaNo.Tests
                 Year = date.Year.ToString(),
                 Month = date.Month.ToString(),
                 DateInPattern = date.Month + "/" + date.Day + "/" + date.Year,
-                FullDate = date.ToString("MMMM").HindiYears() + " " + date.ToString("dd") + " " + date.Year,
+                FullDate = date.ToString("MMMM").HindiMonths() + " " + date.ToString("dd") + " " + date.Year,
                 Var = date.DayOfWeek.ToString().HindiDays(),
                 FestivalName = festivals,
                 Maah = "पौष माह ",

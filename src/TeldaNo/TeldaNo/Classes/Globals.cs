@@ -19,8 +19,8 @@ namespace TeldaNo.Classes
         public static int ClickCount = 0;
         public const int DATABASE_VERSION = 1;
 
-        public static Frame DayBoxFrameColor;
-        public static Label DayBoxLabelColor;
+        public static Frame SelectedDayBoxFrame;
+        public static Label SelectedDayBoxLabel;
         public static string DbName = "Panchang_Hi1.sqlite";
         public static string PersonalPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
         public static string DbAndroidPath = System.IO.Path.Combine(PersonalPath, DbName);
@@ -54,7 +54,7 @@ namespace TeldaNo.Classes
         public static List<Others> GetOthers = new List<Others>();
         #endregion
 
-        public static async Task LoadAdd()
+        public static async Task LoadAd()
         {
             await Task.Run(async () =>
             {
@@ -178,9 +178,9 @@ namespace TeldaNo.Classes
             }
         }
 
-        public static string HindiYears(this string yearInEnglish)
+        public static string HindiMonths(this string monthInEnglish)
         {
-            switch (yearInEnglish)
+            switch (monthInEnglish)
             {
                 case "January":
                     return "जनवरी";
@@ -222,61 +222,61 @@ namespace TeldaNo.Classes
             }
         }
 
-        public static Tuple<Month, string, string> GetYear(string monthInNumber)
+        public static Tuple<Month, string, string> GetMonth(string monthInNumber)
         {
-            Tuple<Month, string, string> getYear = new Tuple<Month, string, string>(Month.January, null, null);
+            Tuple<Month, string, string> month = new Tuple<Month, string, string>(Month.January, null, null);
             switch (monthInNumber)
             {
                 case "1":
-                    getYear = Tuple.Create(Month.January, "januaryHindi.png", "JanuaryHindi_h.png");
+                    month = Tuple.Create(Month.January, "januaryHindi.png", "JanuaryHindi_h.png");
                     break;
 
                 case "2":
-                    getYear = Tuple.Create(Month.February, "februaryHindi.png", "februaryHindi_h.png");
+                    month = Tuple.Create(Month.February, "februaryHindi.png", "februaryHindi_h.png");
                     break;
 
                 case "3":
-                    getYear = Tuple.Create(Month.March, "marchHindi.png", "MarchHindi_h.png");
+                    month = Tuple.Create(Month.March, "marchHindi.png", "MarchHindi_h.png");
                     break;
 
                 case "4":
-                    getYear = Tuple.Create(Month.April, "aprilHindi.png", "AprilHindi_h.png");
+                    month = Tuple.Create(Month.April, "aprilHindi.png", "AprilHindi_h.png");
                     break;
 
                 case "5":
-                    getYear = Tuple.Create(Month.May, "mayHindi.png", "MayHindi_h.png");
+                    month = Tuple.Create(Month.May, "mayHindi.png", "MayHindi_h.png");
                     break;
 
                 case "6":
-                    getYear = Tuple.Create(Month.June, "juneHindi.png", "JuneHindi_h.png");
+                    month = Tuple.Create(Month.June, "juneHindi.png", "JuneHindi_h.png");
                     break;
 
                 case "7":
-                    getYear = Tuple.Create(Month.July, "julyHindi.png", "JulyHindi_h.png");
+                    month = Tuple.Create(Month.July, "julyHindi.png", "JulyHindi_h.png");
                     break;
 
                 case "8":
-                    getYear = Tuple.Create(Month.August, "augustHindi.png", "AugustHindi_h.png");
+                    month = Tuple.Create(Month.August, "augustHindi.png", "AugustHindi_h.png");
                     break;
 
                 case "9":
-                    getYear = Tuple.Create(Month.September, "septemberHindi.png", "SeptemberHindi_h.png");
+                    month = Tuple.Create(Month.September, "septemberHindi.png", "SeptemberHindi_h.png");
                     break;
 
                 case "10":
-                    getYear = Tuple.Create(Month.October, "octoberHindi.png", "OctoberHindi_h.png");
+                    month = Tuple.Create(Month.October, "octoberHindi.png", "OctoberHindi_h.png");
                     break;
 
                 case "11":
-                    getYear = Tuple.Create(Month.November, "novemberHindi.png", "NovemberHindi_h.png");
+                    month = Tuple.Create(Month.November, "novemberHindi.png", "NovemberHindi_h.png");
                     break;
 
                 case "12":
-                    getYear = Tuple.Create(Month.December, "decemberHindi.png", "DecemberHindi_h.png");
+                    month = Tuple.Create(Month.December, "decemberHindi.png", "DecemberHindi_h.png");
                     break;
             }
 
-            return getYear;
+            return month;
         }
 
         public static DateTime DayOfWeek(DateTime dt)

@@ -34,44 +34,44 @@ namespace TeldaNo.UI.Controls
 
                 PanchangMainHeadingLbl.Text = ("शुभ मुहूर्त समय");
 
-                var _tempabhijeet = new PanchangDetail()
+                var abhijit = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "अभिजित मुहूर्त",
                     PanchangSubheadingDetail = religiousDateDetails.Abhijit
                 };
-                var _tempVijayaMuhurata = new PanchangDetail()
+                var vijayaMuhurata = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "विजय मुहूर्त",
                     PanchangSubheadingDetail = religiousDateDetails.ViajayaMuhurata
                 };
-                var _tempGodhuliMuhurata = new PanchangDetail()
+                var godhuliMuhurata = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "गोधूलि मुहूर्त",
                     PanchangSubheadingDetail = religiousDateDetails.GodhuliMuhurata
                 };
-                var _tempSayahnaSandhya = new PanchangDetail()
+                var sayahnaSandhya = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "सायाह्न सन्ध्या",
                     PanchangSubheadingDetail = religiousDateDetails.SayahnaSandhya
                 };
-                var _tempNishitaMuhurat = new PanchangDetail()
+                var nishitaMuhurat = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "निशिता मुहूर्त",
                     PanchangSubheadingDetail = religiousDateDetails.NishitaMuhurta
                 };
-                var _tempBrahmaMuhurta = new PanchangDetail()
+                var brahmaMuhurta = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "ब्रह्म मुहूर्त",
                     PanchangSubheadingDetail = religiousDateDetails.BrahmaMuhurta
                 };
 
-                var _tempPratahSandhya = new PanchangDetail()
+                var pratahSandhya = new PanchangDetail()
                 {
                     DateInPattern = Date,
                     PanchagSubheading = "प्रातः सन्ध्या",
@@ -79,20 +79,20 @@ namespace TeldaNo.UI.Controls
                 };
 
 
-                if (!string.IsNullOrEmpty(_tempabhijeet.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempabhijeet);
-                if (!string.IsNullOrEmpty(_tempVijayaMuhurata.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempVijayaMuhurata);
-                if (!string.IsNullOrEmpty(_tempGodhuliMuhurata.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempGodhuliMuhurata);
-                if (!string.IsNullOrEmpty(_tempSayahnaSandhya.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempSayahnaSandhya);
-                if (!string.IsNullOrEmpty(_tempNishitaMuhurat.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempNishitaMuhurat);
-                if (!string.IsNullOrEmpty(_tempBrahmaMuhurta.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempBrahmaMuhurta);
-                if (!string.IsNullOrEmpty(_tempPratahSandhya.PanchangSubheadingDetail))
-                    observableCollection.Add(_tempPratahSandhya);
+                if (!string.IsNullOrEmpty(abhijit.PanchangSubheadingDetail))
+                    observableCollection.Add(abhijit);
+                if (!string.IsNullOrEmpty(vijayaMuhurata.PanchangSubheadingDetail))
+                    observableCollection.Add(vijayaMuhurata);
+                if (!string.IsNullOrEmpty(godhuliMuhurata.PanchangSubheadingDetail))
+                    observableCollection.Add(godhuliMuhurata);
+                if (!string.IsNullOrEmpty(sayahnaSandhya.PanchangSubheadingDetail))
+                    observableCollection.Add(sayahnaSandhya);
+                if (!string.IsNullOrEmpty(nishitaMuhurat.PanchangSubheadingDetail))
+                    observableCollection.Add(nishitaMuhurat);
+                if (!string.IsNullOrEmpty(brahmaMuhurta.PanchangSubheadingDetail))
+                    observableCollection.Add(brahmaMuhurta);
+                if (!string.IsNullOrEmpty(pratahSandhya.PanchangSubheadingDetail))
+                    observableCollection.Add(pratahSandhya);
 
                 listView.ItemsSource = observableCollection;
                 listView.HeightRequest = 35 * observableCollection.Count + 10 * observableCollection.Count;

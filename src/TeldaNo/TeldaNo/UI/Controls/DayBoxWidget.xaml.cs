@@ -52,17 +52,17 @@ namespace TeldaNo.UI.Controls
         {
             DayLabelRowBorder.BackgroundColor = Color.FromHex("fd6c0a");
 
-            Globals.DayBoxFrameColor = this.FindByName<Frame>("DayLabelRowBorder");
-            Globals.DayBoxFrameColor.BackgroundColor = Color.FromHex("fd6c0a");
-            Globals.DayBoxFrameColor.ClassId = _numberClick.ToString();
+            Globals.SelectedDayBoxFrame = this.FindByName<Frame>("DayLabelRowBorder");
+            Globals.SelectedDayBoxFrame.BackgroundColor = Color.FromHex("fd6c0a");
+            Globals.SelectedDayBoxFrame.ClassId = _numberClick.ToString();
         }
         private void DayLabelRowBorder_Tapped(object sender, EventArgs e)
         {
-            if (Globals.DayBoxFrameColor != null && Globals.DayBoxLabelColor != null)
+            if (Globals.SelectedDayBoxFrame != null && Globals.SelectedDayBoxLabel != null)
             {
 
 
-                if (Globals.DayBoxFrameColor.ClassId == _numberClick.ToString())
+                if (Globals.SelectedDayBoxFrame.ClassId == _numberClick.ToString())
                 {
                     Globals.ClickCount++;
                 }
@@ -77,17 +77,17 @@ namespace TeldaNo.UI.Controls
                 {
                     if (_DisplayStartDate.Day == Globals.PreviousNo && _month == _DisplayStartDate.Month)
                     {
-                        Globals.DayBoxFrameColor.BackgroundColor = Color.FromHex("6f4213");
-                        Globals.DayBoxLabelColor.TextColor = Color.White;
-                        Globals.DayBoxFrameColor = (Frame)sender;
+                        Globals.SelectedDayBoxFrame.BackgroundColor = Color.FromHex("6f4213");
+                        Globals.SelectedDayBoxLabel.TextColor = Color.White;
+                        Globals.SelectedDayBoxFrame = (Frame)sender;
                         ((Frame)sender).BackgroundColor = Color.FromHex("fd6c0a");
                     }
                     else
                     {
-                        Globals.DayBoxLabelColor = this.FindByName<Label>("DayNumberLabel");
-                        Globals.DayBoxLabelColor.TextColor = Color.FromHex("6f4213");
-                        Globals.DayBoxFrameColor.BackgroundColor = Color.White;
-                        Globals.DayBoxFrameColor = (Frame)sender;
+                        Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                        Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
+                        Globals.SelectedDayBoxFrame.BackgroundColor = Color.White;
+                        Globals.SelectedDayBoxFrame = (Frame)sender;
 
                         ((Frame)sender).BackgroundColor = Color.FromHex("fd6c0a");
                     }
@@ -95,18 +95,18 @@ namespace TeldaNo.UI.Controls
                 }
                 else
                 {
-                    Globals.DayBoxLabelColor = this.FindByName<Label>("DayNumberLabel");
-                    Globals.DayBoxLabelColor.TextColor = Color.FromHex("6f4213");
-                    Globals.DayBoxFrameColor.BackgroundColor = Color.White;
-                    Globals.DayBoxFrameColor = (Frame)sender;
+                    Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                    Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
+                    Globals.SelectedDayBoxFrame.BackgroundColor = Color.White;
+                    Globals.SelectedDayBoxFrame = (Frame)sender;
                     ((Frame)sender).BackgroundColor = Color.FromHex("fd6c0a");
                 }
             }
-            if (Globals.DayBoxFrameColor == null)
+            if (Globals.SelectedDayBoxFrame == null)
             {
-                Globals.DayBoxLabelColor = this.FindByName<Label>("DayNumberLabel");
-                Globals.DayBoxLabelColor.TextColor = Color.FromHex("6f4213");
-                Globals.DayBoxFrameColor = (Frame)sender;
+                Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
+                Globals.SelectedDayBoxFrame = (Frame)sender;
                 Globals.ClickCount++;
                 ((Frame)sender).BackgroundColor = Color.FromHex("fd6c0a");
             }

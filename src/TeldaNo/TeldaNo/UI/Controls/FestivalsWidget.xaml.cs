@@ -40,10 +40,10 @@ namespace TeldaNo.UI.Controls
 
         void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            var gestureRecognizer = (Frame)sender;
+            var frame = (Frame)sender;
             if (OnClickData != null)
             {
-                OnClickData(gestureRecognizer.ClassId, gestureRecognizer.AutomationId);
+                OnClickData(frame.ClassId, frame.AutomationId);
             }
         }
         public delegate void PanchangHandler(string date, string festival);

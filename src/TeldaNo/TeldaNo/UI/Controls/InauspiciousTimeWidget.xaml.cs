@@ -86,10 +86,10 @@ namespace TeldaNo.UI.Controls
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            StackLayout ss = (StackLayout)sender;
+            StackLayout stackLayout = (StackLayout)sender;
             if(OnClickData != null)
             {
-                OnClickData(Date, PanchangHeadings, ss.AutomationId, ss.ClassId);
+                OnClickData(Date, PanchangHeadings, stackLayout.AutomationId, stackLayout.ClassId);
             }
         }
     }

@@ -36,11 +36,11 @@ namespace TeldaNo.UI.Controls
 
         private void UpdateLikeCount()
         {
-            Applike obj = DependencyService.Get<ISQLite>().GetAppLike();
-            if (!obj.IsNeverShow)
+            Applike appLike = DependencyService.Get<ISQLite>().GetAppLike();
+            if (!appLike.IsNeverShow)
             {
-                obj.LikeCount = 0;
-                DependencyService.Get<ISQLite>().UpdateAppLike(obj);
+                appLike.LikeCount = 0;
+                DependencyService.Get<ISQLite>().UpdateAppLike(appLike);
             }
         }
     }

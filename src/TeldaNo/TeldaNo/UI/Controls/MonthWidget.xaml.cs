@@ -48,24 +48,24 @@ namespace TeldaNo.UI.Controls
         {
             if (Globals.MonthButtonImage != null)
             {
-                var (_, pl15, pl60) = Globals.GetYear(Globals.MonthButtonImage.ClassId);
-                Globals.MonthButtonImage.Source = pl15;
+                var (_, previousImage, _) = Globals.GetMonth(Globals.MonthButtonImage.ClassId);
+                Globals.MonthButtonImage.Source = previousImage;
                 Globals.MonthButtonImage.IsEnabled = true;
 
                 Globals.MonthButtonImage = (FFImageLoading.Forms.CachedImage)sender;
-                var (_, pl, pl1) = Globals.GetYear(((FFImageLoading.Forms.CachedImage)sender).ClassId);
-                Globals.MonthButtonImage.Source = pl;
+                var (_, image, hoverImage) = Globals.GetMonth(((FFImageLoading.Forms.CachedImage)sender).ClassId);
+                Globals.MonthButtonImage.Source = image;
                 Globals.MonthButtonImage.IsEnabled = false;
-                ((FFImageLoading.Forms.CachedImage)sender).Source = pl1;
+                ((FFImageLoading.Forms.CachedImage)sender).Source = hoverImage;
                 ((FFImageLoading.Forms.CachedImage)sender).IsEnabled = false;
             }
             if (Globals.MonthButtonImage == null)
             {
                 Globals.MonthButtonImage = (FFImageLoading.Forms.CachedImage)sender;
-                var (_, pl60, pl15) = Globals.GetYear(((FFImageLoading.Forms.CachedImage)sender).ClassId);
-                Globals.MonthButtonImage.Source = pl60;
+                var (_, image, hoverImage) = Globals.GetMonth(((FFImageLoading.Forms.CachedImage)sender).ClassId);
+                Globals.MonthButtonImage.Source = image;
                 Globals.MonthButtonImage.IsEnabled = false;
-                ((FFImageLoading.Forms.CachedImage)sender).Source = pl15;
+                ((FFImageLoading.Forms.CachedImage)sender).Source = hoverImage;
                 ((FFImageLoading.Forms.CachedImage)sender).IsEnabled = false;
             }
             if (OnMonthClick != null)

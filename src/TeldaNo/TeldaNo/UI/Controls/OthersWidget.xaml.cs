@@ -31,80 +31,80 @@ namespace TeldaNo.UI.Controls
                 panchangData.Clear();
                 PanchangMainHeadingLbl.Text = "अन्य";
 
-                PanchangDetail PanchangDetail1 = new PanchangDetail();
+                PanchangDetail anandadiYoga = new PanchangDetail();
 
-                PanchangDetail1.PanchagSubheading = "आनन्दादि योग";
-                PanchangDetail1.PanchangSubheadingDetail = religiousDateDetails.AnandadiYoga;
+                anandadiYoga.PanchagSubheading = "आनन्दादि योग";
+                anandadiYoga.PanchangSubheadingDetail = religiousDateDetails.AnandadiYoga;
 
-                PanchangDetail PanchangDetail2 = new PanchangDetail();
+                PanchangDetail homahuti = new PanchangDetail();
 
-                PanchangDetail2.PanchagSubheading = "होमाहुति";
-                PanchangDetail2.PanchangSubheadingDetail = religiousDateDetails.Homahuti;
+                homahuti.PanchagSubheading = "होमाहुति";
+                homahuti.PanchangSubheadingDetail = religiousDateDetails.Homahuti;
 
-                PanchangDetail PanchangDetail3 = new PanchangDetail();
+                PanchangDetail dishaShool = new PanchangDetail();
 
-                PanchangDetail3.PanchagSubheading = "दिशा शूल";
-                PanchangDetail3.PanchangSubheadingDetail = religiousDateDetails.DishaShool;
+                dishaShool.PanchagSubheading = "दिशा शूल";
+                dishaShool.PanchangSubheadingDetail = religiousDateDetails.DishaShool;
 
-                PanchangDetail PanchangDetail4 = new PanchangDetail();
+                PanchangDetail rahuVasa = new PanchangDetail();
 
-                PanchangDetail4.PanchagSubheading = "राहु वास";
-                PanchangDetail4.PanchangSubheadingDetail = religiousDateDetails.RahuVasa;
+                rahuVasa.PanchagSubheading = "राहु वास";
+                rahuVasa.PanchangSubheadingDetail = religiousDateDetails.RahuVasa;
 
-                PanchangDetail PanchangDetail5 = new PanchangDetail();
+                PanchangDetail agniVasa = new PanchangDetail();
 
-                PanchangDetail5.PanchagSubheading = "अग्निवास";
-                PanchangDetail5.PanchangSubheadingDetail = religiousDateDetails.AgniVasa;
-
-
-                PanchangDetail PanchangDetail6 = new PanchangDetail();
-
-                PanchangDetail6.PanchagSubheading = "चन्द्र वास";
-                PanchangDetail6.PanchangSubheadingDetail = religiousDateDetails.ChandraVasa;
+                agniVasa.PanchagSubheading = "अग्निवास";
+                agniVasa.PanchangSubheadingDetail = religiousDateDetails.AgniVasa;
 
 
+                PanchangDetail chandraVasa = new PanchangDetail();
 
-                PanchangDetail PanchangDetail7 = new PanchangDetail();
-
-                PanchangDetail7.PanchagSubheading = "चौघड़ियां";
-                PanchangDetail7.PanchangSubheadingDetail = religiousDateDetails.Choghadiya;
+                chandraVasa.PanchagSubheading = "चन्द्र वास";
+                chandraVasa.PanchangSubheadingDetail = religiousDateDetails.ChandraVasa;
 
 
-                if(!string.IsNullOrEmpty(PanchangDetail1.PanchangSubheadingDetail))
+
+                PanchangDetail choghadiya = new PanchangDetail();
+
+                choghadiya.PanchagSubheading = "चौघड़ियां";
+                choghadiya.PanchangSubheadingDetail = religiousDateDetails.Choghadiya;
+
+
+                if(!string.IsNullOrEmpty(anandadiYoga.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail1);
+                    panchangData.Add(anandadiYoga);
                 }
 
-                if (!string.IsNullOrEmpty(PanchangDetail2.PanchangSubheadingDetail))
+                if (!string.IsNullOrEmpty(homahuti.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail2);
+                    panchangData.Add(homahuti);
                 }
 
-                if (!string.IsNullOrEmpty(PanchangDetail3.PanchangSubheadingDetail))
+                if (!string.IsNullOrEmpty(dishaShool.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail3);
+                    panchangData.Add(dishaShool);
                 }
 
-                if (!string.IsNullOrEmpty(PanchangDetail4.PanchangSubheadingDetail))
+                if (!string.IsNullOrEmpty(rahuVasa.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail4);
+                    panchangData.Add(rahuVasa);
                 }
 
-                if (!string.IsNullOrEmpty(PanchangDetail5.PanchangSubheadingDetail))
+                if (!string.IsNullOrEmpty(agniVasa.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail5);
-                }
-
-
-                if (!string.IsNullOrEmpty(PanchangDetail6.PanchangSubheadingDetail))
-                {
-                    panchangData.Add(PanchangDetail6);
+                    panchangData.Add(agniVasa);
                 }
 
 
-                if (!string.IsNullOrEmpty(PanchangDetail7.PanchangSubheadingDetail))
+                if (!string.IsNullOrEmpty(chandraVasa.PanchangSubheadingDetail))
                 {
-                    panchangData.Add(PanchangDetail7);
+                    panchangData.Add(chandraVasa);
+                }
+
+
+                if (!string.IsNullOrEmpty(choghadiya.PanchangSubheadingDetail))
+                {
+                    panchangData.Add(choghadiya);
                 }
 
                 listView.ItemsSource = panchangData;

@@ -101,9 +101,9 @@ namespace TeldaNo.UI.Views
                 SamvataLbl.Text = religiousDateDetails.Samvata.Trim();
                 DayMonthLbl.Text = fd[1]+" "+ fd[0];
                 YearLbl.Text = fd[2];
-                var day1 = dt.DayOfWeek.ToString();
+                var engDay = dt.DayOfWeek.ToString();
                 
-                DayLbl.Text = Globals.HindiDays(day1);
+                DayLbl.Text = Globals.HindiDays(engDay);
                 TithiLbl.Text = religiousDateDetails.Tithi.Trim()+", "+religiousDateDetails.Nakshatra.Trim()+", "+religiousDateDetails.Yoga.Trim();
                 NakshtraAndYogaLbl.Text = religiousDateDetails.Suryodaya.Trim() + ", " + religiousDateDetails.Suryast.Trim() + ", " + religiousDateDetails.Chandrodaya.Trim() + ", " + religiousDateDetails.Chandrast.Trim() + ", " + religiousDateDetails.SunSign.Trim() + ", " + religiousDateDetails.MoonSign.Trim() + ", " + religiousDateDetails.Dinamana.Trim() + ", " + religiousDateDetails.Ratrimana.Trim();
                 MoonImg.Source = Globals.MoonNature(religiousDateDetails.Tithi.Trim().Split(' ')[0]);

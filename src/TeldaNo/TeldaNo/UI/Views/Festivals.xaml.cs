@@ -70,7 +70,7 @@ namespace TeldaNo.UI.Views
                 {
                     var month = Globals.Month.January;
                     string img1 = null, img2 = null;
-                    (month, img1, img2) = Globals.GetYear(i.ToString());
+                    (month, img1, img2) = Globals.GetMonth(i.ToString());
                     MonthModel model = new MonthModel()
                     {
                         MonthInNumber = i.ToString(),
@@ -126,13 +126,13 @@ namespace TeldaNo.UI.Views
                 if (!string.IsNullOrEmpty(item.FestivalName))
                 {
                     List<string> festivalNames = item.FestivalName.Trim().Split(',').ToList();
-                    festivalNames.ForEach(item1 =>
+                    festivalNames.ForEach(festivalName =>
                     {
-                        if (!string.IsNullOrEmpty(item1) && !string.IsNullOrWhiteSpace(item1))
+                        if (!string.IsNullOrEmpty(festivalName) && !string.IsNullOrWhiteSpace(festivalName))
                         {
-                            var hold = Globals.GetFestivalImageAndLinkDetails.Where(x => x.FestivalName == item1.Trim()).FirstOrDefault();
-                            FestivalsWidget festivalsWidget = new FestivalsWidget(item.DateInPattern,item1);
-                            festivalsWidget.Bind(item, item1, hold != null ? hold.ImageSource : "CommanFestivalImgNew.jpg");
+                            var festivalImage = Globals.GetFestivalImageAndLinkDetails.Where(x => x.FestivalName == festivalName.Trim()).FirstOrDefault();
+                            FestivalsWidget festivalsWidget = new FestivalsWidget(item.DateInPattern,festivalName);
+                            festivalsWidget.Bind(item, festivalName, festivalImage != null ? festivalImage.ImageSource : "CommanFestivalImgNew.jpg");
                             festivalsWidget.OnClickData += FestivalsWidget_OnClickData;
                             stackLayout.Children.Add(festivalsWidget);
                         }
@@ -155,13 +155,13 @@ namespace TeldaNo.UI.Views
                 if (!string.IsNullOrEmpty(item.FestivalName))
                 {
                     List<string> festivalNames = item.FestivalName.Trim().Split(',').ToList();
-                    festivalNames.ForEach(item1 =>
+                    festivalNames.ForEach(festivalName =>
                     {
-                        if (!string.IsNullOrEmpty(item1) && !string.IsNullOrWhiteSpace(item1))
+                        if (!string.IsNullOrEmpty(festivalName) && !string.IsNullOrWhiteSpace(festivalName))
                         {
-                            var hold = Globals.GetFestivalImageAndLinkDetails.Where(x => x.FestivalName == item1.Trim()).FirstOrDefault();
-                            FestivalsWidget festivalsWidget = new FestivalsWidget(item.DateInPattern,item1);
-                            festivalsWidget.Bind(item, item1, hold !=null ?hold.ImageSource : "CommanFestivalImgNew.jpg");
+                            var festivalImage = Globals.GetFestivalImageAndLinkDetails.Where(x => x.FestivalName == festivalName.Trim()).FirstOrDefault();
+                            FestivalsWidget festivalsWidget = new FestivalsWidget(item.DateInPattern,festivalName);
+                            festivalsWidget.Bind(item, festivalName, festivalImage !=null ?festivalImage.ImageSource : "CommanFestivalImgNew.jpg");
                             festivalsWidget.OnClickData += FestivalsWidget_OnClickData;
                             stackLayout.Children.Add(festivalsWidget);
                         }

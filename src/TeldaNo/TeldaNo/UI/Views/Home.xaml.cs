@@ -47,7 +47,7 @@ namespace TeldaNo.UI.Views
             _cultureInfo = new CultureInfo(CultureInfo.CurrentUICulture.LCID);
             sysCal = _cultureInfo.Calendar;
             Load();
-            Globals.LoadAdd();
+            Globals.LoadAd();
         }
         public Home()
         {
@@ -58,7 +58,7 @@ namespace TeldaNo.UI.Views
             _cultureInfo = new CultureInfo(CultureInfo.CurrentUICulture.LCID);
             sysCal = _cultureInfo.Calendar;
             Load(true);
-            Globals.LoadAdd();
+            Globals.LoadAd();
         }
 
         #region Events
@@ -115,7 +115,7 @@ namespace TeldaNo.UI.Views
                 WeekOfDaysControls weekRowCtrl = new WeekOfDaysControls();
                 MonthViewGrid.Children.Clear();
                 await AddRowsToMonthGrid(iDaysInMonth, iOffsetDays);
-                MonthYearLabel.Text = new DateTimeFormatInfo().GetMonthName(_DisplayMonth).HindiYears() + " " + _DisplayYear;
+                MonthYearLabel.Text = new DateTimeFormatInfo().GetMonthName(_DisplayMonth).HindiMonths() + " " + _DisplayYear;
 
                 int timesRun = 0;
                 for (int dayCounter = 1; dayCounter <= iDaysInMonth; dayCounter++)
@@ -179,12 +179,12 @@ namespace TeldaNo.UI.Views
             var index = 0;
             if (_DisplayStartDate.Month == 1)
             {
-                LblMonthFestival.Text = Globals.Month.January.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.January.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 2)
             {
-                LblMonthFestival.Text = Globals.Month.February.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.February.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 if (Globals.CheckLeapYear(_DisplayStartDate.Year))
                 {
                     index = 29;
@@ -196,52 +196,52 @@ namespace TeldaNo.UI.Views
             }
             else if (_DisplayStartDate.Month == 3)
             {
-                LblMonthFestival.Text = Globals.Month.March.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.March.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 4)
             {
-                LblMonthFestival.Text = Globals.Month.April.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.April.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 30;
             }
             else if (_DisplayStartDate.Month == 5)
             {
-                LblMonthFestival.Text = Globals.Month.May.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.May.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 6)
             {
-                LblMonthFestival.Text = Globals.Month.June.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.June.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 30;
             }
             else if (_DisplayStartDate.Month == 7)
             {
-                LblMonthFestival.Text = Globals.Month.July.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.July.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 8)
             {
-                LblMonthFestival.Text = Globals.Month.August.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.August.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 9)
             {
-                LblMonthFestival.Text = Globals.Month.September.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.September.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 30;
             }
             else if (_DisplayStartDate.Month == 10)
             {
-                LblMonthFestival.Text = Globals.Month.October.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.October.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             else if (_DisplayStartDate.Month == 11)
             {
-                LblMonthFestival.Text = Globals.Month.November.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.November.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 30;
             }
             else if (_DisplayStartDate.Month == 12)
             {
-                LblMonthFestival.Text = Globals.Month.December.ToString().HindiYears() + " माह के व्रत एवं त्यौहार";
+                LblMonthFestival.Text = Globals.Month.December.ToString().HindiMonths() + " माह के व्रत एवं त्यौहार";
                 index = 31;
             }
             await BindFestivals(index);
@@ -249,7 +249,7 @@ namespace TeldaNo.UI.Views
 
         public async Task BindFestivals(int index)
         {
-            List<FestivalsModel> FestivalsModel = new List<FestivalsModel>();
+            List<FestivalsModel> festivals = new List<FestivalsModel>();
             for (int i = 0; i < index; i++)
             {
                 string date = String.Format("{0}/{1}/{2}", _DisplayStartDate.Month, _DisplayStartDate.Day + i, _DisplayStartDate.Year);
@@ -269,13 +269,13 @@ namespace TeldaNo.UI.Views
                             Day = datetime.DayOfWeek.ToString().HindiDays(), 
                             Festival = getFestivals.FestivalName.Trim()
                         };
-                        FestivalsModel.Add(festival);
+                        festivals.Add(festival);
                     }
                 }
             }
             listView.ItemTemplate = CreateFestivalTemplate();
-            listView.ItemsSource = FestivalsModel;
-            listView.HeightRequest = (35 * FestivalsModel.Count) + (10 * FestivalsModel.Count);
+            listView.ItemsSource = festivals;
+            listView.HeightRequest = (35 * festivals.Count) + (10 * festivals.Count);
         }
 
         private void DayBox_OnClickDayBoxLabel(ReligiousDateDetails religiousDateDetails, int numberClick)

@@ -104,7 +104,7 @@ namespace TeldaNo.UI.Views
             await PopupNavigation.Instance.PushAsync(new Controls.PanchangPopUp(date, panchangHeadings, text, subtext), true);
         }
 
-        async void OthersWidgett_OnClickData(string date, Globals.PanchangHeadings panchangHeadings, string subtext, string text)
+        async void OthersWidget_OnClickData(string date, Globals.PanchangHeadings panchangHeadings, string subtext, string text)
         {
             await PopupNavigation.Instance.PushAsync(new Controls.PanchangPopUp(date, panchangHeadings, text, subtext), true);
         }

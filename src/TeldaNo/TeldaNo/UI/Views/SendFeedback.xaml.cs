@@ -21,7 +21,7 @@ namespace TeldaNo.UI.Views
 	{
 
 		public bool Value;
-		public string IpAdress;
+		public string IpAddress;
 		
 		public SendFeedback()
 		{
@@ -35,7 +35,7 @@ namespace TeldaNo.UI.Views
 				var ipAdd = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault();
 				if (ipAdd != null)
 				{
-					IpAdress = ipAdd.ToString();
+					IpAddress = ipAdd.ToString();
 				}
 			}
 			catch (SocketException)
@@ -43,14 +43,14 @@ namespace TeldaNo.UI.Views
 				// The device's name has no address on this network: the feedback goes without it.
 			}
 		}
-		public async Task<ApiProperty> load()
+		public async Task<ApiProperty> Load()
 		{
 			if (!string.IsNullOrEmpty(FeedBack.Text))
 			{
 				var apiProperty = new ApiProperty();
 				var message = FeedBack.Text;
 				var appName = "TeldaNo";
-				return await Sendfeedback(message, appName, IpAdress);
+				return await Sendfeedback(message, appName, IpAddress);
 			}
 			return null;
 		}
@@ -72,7 +72,7 @@ namespace TeldaNo.UI.Views
 
 					ApiProperty apiProperty = new ApiProperty();
 					GetLocalIPAddress();
-					apiProperty = await load();
+					apiProperty = await Load();
 					if (apiProperty != null)
 					{
 						if (apiProperty.Posted == true && string.IsNullOrEmpty(apiProperty.Error))
@@ -108,7 +108,7 @@ namespace TeldaNo.UI.Views
 				await PopupNavigation.Instance.PushAsync(new AlertPopUp("Alert", "Please enter the feedback first"), true);
 			}
 		}
-		public async Task<ApiProperty> Sendfeedback(string message, string appname, string IpAdress)
+		public async Task<ApiProperty> Sendfeedback(string message, string appname, string IpAddress)
 		{
 			var client = new RestClient(Globals.FeedbackUrl);
 			var request = new RestRequest();
@@ -118,7 +118,7 @@ namespace TeldaNo.UI.Views
 			request.AddParameter("secret", "YOUR_FEEDBACK_SECRET");
 			request.AddParameter("message", message);
 			request.AddParameter("appname", appname);
-			request.AddParameter("ip", IpAdress);
+			request.AddParameter("ip", IpAddress);
 			IRestResponse response = await client.ExecuteTaskAsync(request);
 			if (!string.IsNullOrEmpty(response.ErrorMessage))
 			{
