@@ -24,7 +24,7 @@ namespace TeldaNo
 
         void UpgradeDB()
         {
-            if (TeldaNo.Classes.Globals.GetDatabaseVersion() < 1)
+            if (TeldaNo.Classes.Globals.GetDatabaseVersion() < TeldaNo.Classes.Globals.DATABASE_VERSION)
             {
                 TeldaNo.Classes.Globals.UpgradeDB();
             }

@@ -32,7 +32,7 @@ namespace TeldaNo.UI.Controls
                 ObservableCollection<PanchangDetail> observableCollection = new ObservableCollection<PanchangDetail>();
                 observableCollection.Clear();
 
-                PanchangMainHeadingLbl.Text = ("शुभ मुहूर्त समय");
+                PanchangMainHeadingLbl.Text = "शुभ मुहूर्त समय";
 
                 var abhijit = new PanchangDetail()
                 {

@@ -52,7 +52,7 @@ namespace TeldaNo.UI.Controls
         {
             DayLabelRowBorder.BackgroundColor = Color.FromHex("fd6c0a");
 
-            Globals.SelectedDayBoxFrame = this.FindByName<Frame>("DayLabelRowBorder");
+            Globals.SelectedDayBoxFrame = DayLabelRowBorder;
             Globals.SelectedDayBoxFrame.BackgroundColor = Color.FromHex("fd6c0a");
             Globals.SelectedDayBoxFrame.ClassId = _numberClick.ToString();
         }
@@ -84,7 +84,7 @@ namespace TeldaNo.UI.Controls
                     }
                     else
                     {
-                        Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                        Globals.SelectedDayBoxLabel = DayNumberLabel;
                         Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
                         Globals.SelectedDayBoxFrame.BackgroundColor = Color.White;
                         Globals.SelectedDayBoxFrame = (Frame)sender;
@@ -95,7 +95,7 @@ namespace TeldaNo.UI.Controls
                 }
                 else
                 {
-                    Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                    Globals.SelectedDayBoxLabel = DayNumberLabel;
                     Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
                     Globals.SelectedDayBoxFrame.BackgroundColor = Color.White;
                     Globals.SelectedDayBoxFrame = (Frame)sender;
@@ -104,7 +104,7 @@ namespace TeldaNo.UI.Controls
             }
             if (Globals.SelectedDayBoxFrame == null)
             {
-                Globals.SelectedDayBoxLabel = this.FindByName<Label>("DayNumberLabel");
+                Globals.SelectedDayBoxLabel = DayNumberLabel;
                 Globals.SelectedDayBoxLabel.TextColor = Color.FromHex("6f4213");
                 Globals.SelectedDayBoxFrame = (Frame)sender;
                 Globals.ClickCount++;

@@ -32,7 +32,7 @@ namespace TeldaNo.UI.Controls
             {
                 monthImage.Source = monthModel.MonthImageHover;
                 monthImage.IsEnabled = false;
-                Globals.MonthButtonImage = this.FindByName<FFImageLoading.Forms.CachedImage>("monthImage");
+                Globals.MonthButtonImage = monthImage;
                 Globals.MonthButtonImage.Source = monthModel.MonthImageHover;
                 Globals.MonthButtonImage.IsEnabled = false;
             }

@@ -89,9 +89,9 @@ namespace TeldaNo.UI.Views
             {
 
                 string[] fd = religiousDateDetails.FullDate.Split(' ');
-                int month = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split('/')[0]);
-                int day = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split('/')[1]);
-                int year = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split('/')[2]);
+                int month = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[0]);
+                int day = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[1]);
+                int year = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[2]);
 
                 var dt = Globals.DayOfWeek(new DateTime(year, month, day));
 

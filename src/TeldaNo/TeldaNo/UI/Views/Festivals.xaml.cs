@@ -68,9 +68,7 @@ namespace TeldaNo.UI.Views
                 List<ReligiousDateDetails> items = Globals.GetReligiousDateDetails.Where(x => x.Month == i.ToString() && x.Year == _year.ToString()).ToList();
                 if (items.Count > 0)
                 {
-                    var month = Globals.Month.January;
-                    string img1 = null, img2 = null;
-                    (month, img1, img2) = Globals.GetMonth(i.ToString());
+                    var (month, img1, img2) = Globals.GetMonth(i.ToString());
                     MonthModel model = new MonthModel()
                     {
                         MonthInNumber = i.ToString(),

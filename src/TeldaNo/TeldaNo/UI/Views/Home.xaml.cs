@@ -110,7 +110,7 @@ namespace TeldaNo.UI.Views
             if (_DisplayStartDate.Year == 2020 || _DisplayStartDate.Year == 2021)
             {
                 Int32 iDaysInMonth = sysCal.GetDaysInMonth(_DisplayStartDate.Year, _DisplayStartDate.Month);
-                Int32 iOffsetDays = Convert.ToInt32(Enum.ToObject(typeof(DayOfWeek), _DisplayStartDate.DayOfWeek));
+                Int32 iOffsetDays = (int)_DisplayStartDate.DayOfWeek;
                 Int32 iWeekCount = 0;
                 WeekOfDaysControls weekRowCtrl = new WeekOfDaysControls();
                 MonthViewGrid.Children.Clear();
@@ -120,7 +120,7 @@ namespace TeldaNo.UI.Views
                 int timesRun = 0;
                 for (int dayCounter = 1; dayCounter <= iDaysInMonth; dayCounter++)
                 {
-                    if (dayCounter != 1 && Math.IEEERemainder(((Double)(dayCounter + iOffsetDays - 1)), 7) == 0)
+                    if (dayCounter != 1 && Math.IEEERemainder(dayCounter + iOffsetDays - 1, 7) == 0)
                     {
                         Grid.SetRow(weekRowCtrl, iWeekCount);
                         MonthViewGrid.Children.Add(weekRowCtrl);
@@ -258,9 +258,9 @@ namespace TeldaNo.UI.Views
                 {
                     if (!string.IsNullOrEmpty(getFestivals.FestivalName))
                     {
-                        var month = Convert.ToInt32(getFestivals.DateInPattern.ToString().Split(new[] { '/' })[0]);
-                        var day = Convert.ToInt32(getFestivals.DateInPattern.ToString().Split(new[] { '/' })[1]);
-                        var year = Convert.ToInt32(getFestivals.DateInPattern.ToString().Split(new[] { '/' })[2]);
+                        var month = Convert.ToInt32(getFestivals.DateInPattern.Split(new[] { '/' })[0]);
+                        var day = Convert.ToInt32(getFestivals.DateInPattern.Split(new[] { '/' })[1]);
+                        var year = Convert.ToInt32(getFestivals.DateInPattern.Split(new[] { '/' })[2]);
                         var datetime = Globals.DayOfWeek(new DateTime(year, month, day));
 
                         var festival = new FestivalsModel {
@@ -313,9 +313,9 @@ namespace TeldaNo.UI.Views
                 if (religiousDateDetails != null)
                 {
                     string[] date = religiousDateDetails.FullDate.Split(' ');
-                    var month = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split(new[] { '/' })[0]);
-                    var day = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split(new[] { '/' })[1]);
-                    var year = Convert.ToInt32(religiousDateDetails.DateInPattern.ToString().Split(new[] { '/' })[2]);
+                    var month = Convert.ToInt32(religiousDateDetails.DateInPattern.Split(new[] { '/' })[0]);
+                    var day = Convert.ToInt32(religiousDateDetails.DateInPattern.Split(new[] { '/' })[1]);
+                    var year = Convert.ToInt32(religiousDateDetails.DateInPattern.Split(new[] { '/' })[2]);
                     var datetime = Globals.DayOfWeek(new DateTime(year, month, day));
                     FrameMain.ClassId = religiousDateDetails.DateInPattern;
                     DateLbl.Text = religiousDateDetails.Maah.Trim();
@@ -340,8 +340,8 @@ namespace TeldaNo.UI.Views
             MonthViewGrid.RowDefinitions.Clear();
 
             GridLength h = new GridLength(50, GridUnitType.Auto);
-            Int32 j = 7 - (Convert.ToInt32(Enum.ToObject(typeof(DayOfWeek), _DisplayStartDate.AddDays(DaysInMonth - 1).DayOfWeek)) + 1);
-            Int32 iRowCount = Convert.ToInt32((DaysInMonth + OffSetDays + j) / 7);
+            Int32 j = 7 - ((int)_DisplayStartDate.AddDays(DaysInMonth - 1).DayOfWeek + 1);
+            Int32 iRowCount = (DaysInMonth + OffSetDays + j) / 7;
             for (Int32 rowCount = 1; rowCount <= iRowCount; rowCount++)
             {
                 RowDefinition tRow1 = new RowDefinition() { Height = h };
@@ -421,7 +421,7 @@ namespace TeldaNo.UI.Views
             if (datePicker.Date.Month != _DisplayStartDate.Date.Month || datePicker.Date.Year != _DisplayStartDate.Date.Year)
             {
                 var res = MonthsBetween(datePicker.Date, _DisplayStartDate.Date);
-                var month = res.Item1; var date = res.Item2;
+                var month = res.Item1;
                 UpdateMonth(month);
             }
         }

@@ -27,8 +27,7 @@ namespace TeldaNo.UI.Views
         async void Load(ReligiousDateDetails religiousDateDetails)
         {
             await PopupNavigation.Instance.PushAsync(new LoadScreen(),true);
-            var result = BindData(religiousDateDetails);
-            if (await result)
+            if (await BindData(religiousDateDetails))
             {
                 await PopupNavigation.Instance.PopAsync();
                 FrameMain1.IsVisible =true;
@@ -39,9 +38,9 @@ namespace TeldaNo.UI.Views
             if (religiousDateDetails != null)
             {
                 var fullDateInPatterns = religiousDateDetails.FullDate.Split(' ');
-                int month = Convert.ToInt32((religiousDateDetails.DateInPattern.ToString()).Split('/')[0]);
-                int date = Convert.ToInt32((religiousDateDetails.DateInPattern.ToString()).Split('/')[1]);
-                int yr = Convert.ToInt32((religiousDateDetails.DateInPattern.ToString()).Split('/')[2]);
+                int month = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[0]);
+                int date = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[1]);
+                int yr = Convert.ToInt32(religiousDateDetails.DateInPattern.Split('/')[2]);
                 DateTime dt = Globals.DayOfWeek(new DateTime(yr, month, date));
                 FrameMain.ClassId= religiousDateDetails.DateInPattern;
                 DateLbl.Text = religiousDateDetails.Maah.Trim();

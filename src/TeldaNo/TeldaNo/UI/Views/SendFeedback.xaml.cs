@@ -47,7 +47,6 @@ namespace TeldaNo.UI.Views
 		{
 			if (!string.IsNullOrEmpty(FeedBack.Text))
 			{
-				var apiProperty = new ApiProperty();
 				var message = FeedBack.Text;
 				var appName = "TeldaNo";
 				return await Sendfeedback(message, appName, IpAddress);
@@ -70,9 +69,8 @@ namespace TeldaNo.UI.Views
 					feedback.IsVisible = false;
 					await PopupNavigation.Instance.PushAsync(new LoadScreen(), true);
 
-					ApiProperty apiProperty = new ApiProperty();
 					GetLocalIPAddress();
-					apiProperty = await Load();
+					ApiProperty apiProperty = await Load();
 					if (apiProperty != null)
 					{
 						if (apiProperty.Posted == true && string.IsNullOrEmpty(apiProperty.Error))
