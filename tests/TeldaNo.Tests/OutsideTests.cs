@@ -75,6 +75,8 @@ namespace TeldaNo.Tests
             var server = new Server("FeedbackServer", secret: "another secret");
             Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback(server, "सुझाव"));
             Assert.False(File.Exists(server.Store));
+            Phone.Click(Phone.Popup, "ठीक है");
+            Assert.True(Assert.IsType<SendFeedback>(Phone.Popup).IsVisible);
             Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback(server, "सुझाव", "/api/missing"));
             server.Dispose();
 

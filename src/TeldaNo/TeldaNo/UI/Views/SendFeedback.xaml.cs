@@ -81,17 +81,20 @@ namespace TeldaNo.UI.Views
 						else if (apiProperty.Posted != true && !string.IsNullOrEmpty(apiProperty.Error))
 						{
 							await PopupNavigation.Instance.PopAsync(true);
+							feedback.IsVisible = true;
 							await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", apiProperty.Error), true);
 						}
 						else
 						{
 							await PopupNavigation.Instance.PopAsync(true);
+							feedback.IsVisible = true;
 							await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Something went wrong, please try again after sometime"), true);
 						}
 					}
 					else
 					{
 						await PopupNavigation.Instance.PopAsync(true);
+						feedback.IsVisible = true;
 						await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Something went wrong, please try again after sometime"), true);
 					}
 				}
